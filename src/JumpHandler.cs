@@ -33,6 +33,8 @@ public class JumpHandler : MonoBehaviour {
 
 
         }
+        // A swipe made in mid-air is dropped, so it makes no jump on landing.
+        else if (SwipeHandler.hasSwiped) SwipeHandler.reset();
     }
 
     public bool isJumping()

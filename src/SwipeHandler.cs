@@ -38,9 +38,8 @@ public class SwipeHandler : MonoBehaviour {
             endPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y);
             Debug.Log("Start Point= "+startPoint);
             Debug.Log("End Point= " + endPoint);
-            // A purely vertical drag or a tap keeps the previous forceToApply, yet still sets
-            // hasSwiped.
-            if (startPoint.x != endPoint.x) {
+            // A tap keeps the previous forceToApply, yet still sets hasSwiped.
+            if (startPoint.x != endPoint.x || startPoint.y != endPoint.y) {
                 
              // Drag distance divided by screen height, e.g. 540 pixels on a 1080 pixel screen
              // gives 0.5.
