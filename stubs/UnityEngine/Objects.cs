@@ -65,11 +65,11 @@ namespace UnityEngine {
         /// Calls Awake once on each script of this object and its children that is now in the scene.
         /// </summary>
         internal void wake() {
-            foreach (MonoBehaviour script in components.OfType<MonoBehaviour>())
-                if (live && !script.awoken) {
-                    script.awoken = true;
-                    script.call("Awake");
-                }
+            if (!live) return;
+            foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().Where(s => !s.awoken)) {
+                script.awoken = true;
+                script.call("Awake");
+            }
             foreach (Transform child in transform.children.ToArray()) child.gameObject.wake();
         }
 
