@@ -70,12 +70,10 @@ public class ScrollHandler : MonoBehaviour {
             Debug.Log(diff.x);
 
             if (lastConcatenatedCount == 0) {
-                // random adds one to max, so the float range is 2 to 4 and the cast gives 2, 3 or
-                // rarely 4.
-                lastConcatenatedCount = (int)random(MIN_BOX_NUMBER_TO_CONCATENATE, MAX_BOX_NUMBER_TO_CONCATENATE);
+                // The int draw excludes its max, so this gives 2 or 3.
+                lastConcatenatedCount = Random.Range(MIN_BOX_NUMBER_TO_CONCATENATE, MAX_BOX_NUMBER_TO_CONCATENATE + 1);
             }
-            // Alternates row length between 2 and 3; a count of 4 from the first draw is kept
-            // unchanged.
+            // Alternates row length between 2 and 3.
             if (lastConcatenatedCount == MIN_BOX_NUMBER_TO_CONCATENATE)
             {
                 lastConcatenatedCount = MAX_BOX_NUMBER_TO_CONCATENATE;
@@ -125,7 +123,7 @@ public class ScrollHandler : MonoBehaviour {
 
             Vector3 diff = lastRenderedBox.transform.position;
             Debug.Log(diff.x);
-            lastConcatenatedCount = (int)random(MIN_BOX_NUMBER_TO_CONCATENATE, MAX_BOX_NUMBER_TO_CONCATENATE);
+            lastConcatenatedCount = Random.Range(MIN_BOX_NUMBER_TO_CONCATENATE, MAX_BOX_NUMBER_TO_CONCATENATE + 1);
 
             float randHeightInArea = (float)5.45f;
             string blockSeriesName = "BoxNum1";

@@ -49,6 +49,10 @@ namespace UnityEngine {
         public static float Range(float min, float max) {
             return min + (float)generator.NextDouble() * (max - min);
         }
+
+        public static int Range(int min, int max) {
+            return generator.Next(min, max);
+        }
     }
 
     public static class Time {
