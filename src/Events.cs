@@ -13,7 +13,7 @@ public class Events : MonoBehaviour {
         RUNNING,
         GAMEOVER,
         /// <summary>
-        /// HIGHSCORE is never assigned in the shown code.
+        /// HIGHSCORE is never assigned.
         /// </summary>
         HIGHSCORE
     }
