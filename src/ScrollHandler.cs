@@ -66,8 +66,7 @@ public class ScrollHandler : MonoBehaviour {
         if ((boxes.Count - renderedBoxesCount >= MAX_BOX_NUMBER_TO_CONCATENATE) && (renderedBoxesCount > 0))
         {
 
-            Vector3 diff = lastRenderedBox.transform.position;
-            Debug.Log(diff.x);
+            Debug.Log(lastRenderedBox.transform.position.x);
 
             if (lastConcatenatedCount == 0) {
                 // The int draw excludes its max, so this gives 2 or 3.
@@ -121,11 +120,10 @@ public class ScrollHandler : MonoBehaviour {
         if ((boxes.Count - renderedBoxesCount >= MAX_BOX_NUMBER_TO_CONCATENATE) && (renderedBoxesCount > 0))
         {
 
-            Vector3 diff = lastRenderedBox.transform.position;
-            Debug.Log(diff.x);
+            Debug.Log(lastRenderedBox.transform.position.x);
             lastConcatenatedCount = Random.Range(MIN_BOX_NUMBER_TO_CONCATENATE, MAX_BOX_NUMBER_TO_CONCATENATE + 1);
 
-            float randHeightInArea = (float)5.45f;
+            float randHeightInArea = 5.45f;
             string blockSeriesName = "BoxNum1";
             renderBoxes((lastRenderedBox.transform.position.x + boxBoundSize), lastConcatenatedCount, randHeightInArea, blockSeriesName);
         }
@@ -189,7 +187,6 @@ public class ScrollHandler : MonoBehaviour {
     private GameObject findUnrenderedBox()
     {
 
-        GameObject correctBox = null;
         foreach (GameObject box in boxes)
         {
             if (!(box.tag.Equals("Rendered")))
@@ -198,7 +195,7 @@ public class ScrollHandler : MonoBehaviour {
                 return box;
             }
         }
-        return correctBox;
+        return null;
     }
     private void scrollObjectLeft(GameObject gameObject)
     {
